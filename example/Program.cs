@@ -1,0 +1,72 @@
+// The start: does the engine's part for the scripts in src/. It lays out the scenes, runs frames of
+// 0.02 s and plays each typed line as the player's input or contacts (README.md lists them).
+using System;
+using UnityEngine;
+
+public static class Game
+{
+	public static void Setup()
+	{
+		Engine.Scenes["Menu"] = () => new[] { new GameObject("Main Camera", typeof(StartScript)) };
+		Engine.Scenes["Level"] = () =>
+		{
+			var player = new GameObject("Player", typeof(Rigidbody), typeof(Animation), typeof(PlayerScript));
+			((PlayerScript)player.GetComponent(typeof(PlayerScript))).Explosion = new GameObject("Explosion").transform;
+			var spawner = new GameObject("Spawner", typeof(BlockSpawnScript));
+			spawner.transform.position = new Vector3(10, 0, 0);
+			var spawn = (BlockSpawnScript)spawner.GetComponent(typeof(BlockSpawnScript));
+			spawn.B10x1 = Block("B10x1");
+			spawn.B1x5 = Block("B1x5");
+			spawn.B1x1 = Block("B1x1", "Death");
+			spawn.SpikePlatform = Block("SpikePlatform", "Death");
+			return new[] { new GameObject("Main Camera", typeof(CameraScript)), player, spawner };
+		};
+		Engine.Load("Menu");
+	}
+
+	static Transform Block(string name, string tag = "Untagged") =>
+		new GameObject(name, typeof(Collider), typeof(BlockSlideScript)) { tag = tag }.transform;
+
+	public static void Play(string line)
+	{
+		var player = GameObject.Find("Player");
+		var text = line[(line.IndexOf(' ') + 1)..];
+		var target = GameObject.Find(text);
+		if (line.StartsWith("click "))
+			GUI.click = text;
+		if (line == "jump")
+			Input.down.Add("Jump");
+		if (player != null && line == "land")
+			Engine.Send(player, "OnCollisionStay", new Collision { contacts = new ContactPoint[1] });
+		if (player != null && line == "leave")
+			Engine.Send(player, "OnCollisionExit");
+		if (player != null && target != null && line.StartsWith("touch "))
+			Engine.Send(player, "OnTriggerEnter", target.GetComponent(typeof(Collider)));
+		if (line == "fall")
+			player?.transform.position = player.transform.position with { y = -10 };
+		var frames = double.TryParse(line, out var seconds) ? (int)Math.Round(seconds / 0.02) : 1;
+		for (var i = 0; i < frames; i++)
+			Engine.Step(0.02f);
+	}
+
+	static string Show(Vector3 v) => $"({v.x:0.##}, {v.y:0.##}, {v.z:0.##})";
+
+	public static void Main()
+	{
+		Setup();
+		for (string line; (line = Console.ReadLine()) != null;)
+		{
+			Play(line);
+			GUI.drawn.ForEach(Console.WriteLine);
+			foreach (var o in Engine.Objects)
+			{
+				var shown = o.name + " " + Show(o.transform.position);
+				if (o.GetComponent(typeof(PlayerScript)) is PlayerScript p)
+					shown += $" force {Show(p.rigidbody.force)} playing {p.animation.playing}";
+				if (o.name == "Main Camera")
+					shown += " rotation z " + o.transform.rotation.z;
+				Console.WriteLine(shown);
+			}
+		}
+	}
+}
