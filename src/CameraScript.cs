@@ -12,7 +12,7 @@ public class CameraScript : MonoBehaviour
 
 	// Use this for initialization
 	public virtual void Start () {
-	
+		StartCoroutine(Level());
 	}
 	
 	// Update is called once per frame

@@ -111,4 +111,14 @@ public class JobTests
 		Assert.False(Camera.PlayerDead);
 		Assert.Empty(All("B10x1(Clone)"));
 	}
+
+	[Fact]
+	public void CameraFlipsAfter150Seconds()
+	{
+		Level();
+		Game.Play("149");
+		Assert.Equal(0, Camera.transform.rotation.z);
+		Game.Play("2");
+		Assert.Equal(180, Camera.transform.rotation.z);
+	}
 }
