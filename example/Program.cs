@@ -31,7 +31,7 @@ public static class Game
 	{
 		var player = GameObject.Find("Player");
 		var text = line[(line.IndexOf(' ') + 1)..];
-		var target = GameObject.Find(text);
+		var trigger = GameObject.Find(text)?.GetComponent(typeof(Collider));
 		if (line.StartsWith("click "))
 			GUI.click = text;
 		if (line == "jump")
@@ -40,8 +40,8 @@ public static class Game
 			Engine.Send(player, "OnCollisionStay", new Collision { contacts = new ContactPoint[1] });
 		if (player != null && line == "leave")
 			Engine.Send(player, "OnCollisionExit");
-		if (player != null && target != null && line.StartsWith("touch "))
-			Engine.Send(player, "OnTriggerEnter", target.GetComponent(typeof(Collider)));
+		if (player != null && trigger != null && line.StartsWith("touch "))
+			Engine.Send(player, "OnTriggerEnter", trigger);
 		if (line == "fall")
 			player?.transform.position = player.transform.position with { y = -10 };
 		var frames = double.TryParse(line, out var seconds) ? (int)Math.Round(seconds / 0.02) : 1;
