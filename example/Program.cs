@@ -37,7 +37,7 @@ public static class Game
 		if (line == "jump")
 			Input.down.Add("Jump");
 		if (player != null && line == "land")
-			Engine.Send(player, "OnCollisionStay", new Collision { contacts = new ContactPoint[1] });
+			Engine.Send(player, "OnCollisionStay", new Collision { contacts = new[] { new ContactPoint { normal = Vector3.up } } });
 		if (player != null && line == "leave")
 			Engine.Send(player, "OnCollisionExit");
 		if (player != null && trigger != null && line.StartsWith("touch "))

@@ -38,9 +38,7 @@ public class CameraScript : MonoBehaviour
 		if(Flip) {
 			yield return new WaitForSeconds(50);
 			Quaternion z = transform.rotation;
-			// Quaternion.z is a component, not an angle in degrees, so adding 180 does not rotate
-			// by 180 degrees.
-			z.z = transform.rotation.z + 180;
+			z = z * Quaternion.Euler(0, 0, 180);
 			transform.rotation = z;
 		}
 	}
@@ -49,13 +47,11 @@ public class CameraScript : MonoBehaviour
 		if(AbleToCount) {
 			TimeAlive = TimeAlive + 1;
 			AbleToCount = false;
-			// One point is added per 3 seconds, so TimeAlive is not in seconds even though the
-			// labels say so.
-			yield return new WaitForSeconds(3);
+			yield return new WaitForSeconds(1);
 			AbleToCount = true;
 		}
 		
-		// This check runs only after the wait, so counting stops at most 3 seconds after death.
+		// This check runs only after the wait, so counting stops at most 1 second after death.
 		if(PlayerDead)
 			AbleToCount = false;
 	}

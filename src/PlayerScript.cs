@@ -39,10 +39,9 @@ public class PlayerScript : MonoBehaviour
 	}
 	
 	public virtual void OnCollisionStay (Collision collision ) {
-		// Any contact at all marks the player as grounded, including the side of a block or a
-		// spike.
 		foreach(ContactPoint contact in collision.contacts) {
-			Grounded = true;
+			if(contact.normal.y > 0.5f)
+				Grounded = true;
 		}
 	}
 	

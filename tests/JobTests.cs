@@ -1,4 +1,4 @@
-// One test for each job of ../shared/jobs.md, played through the example's scenes and typed lines.
+// One test for each job of ../shared/jobs.md, played through the example.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -89,15 +89,15 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TimerRisesEveryThreeSecondsAndStopsAfterDeath()
+	public void TimerRisesEverySecondAndStopsAfterDeath()
 	{
 		Level();
 		Assert.Contains("box Time Survived 1", GUI.drawn);
 		Game.Play("10");
-		Assert.Contains("box Time Survived 4", GUI.drawn);
+		Assert.Contains("box Time Survived 10", GUI.drawn);
 		Game.Play("touch B1x1(Clone)");
 		Game.Play("10");
-		Assert.InRange(Camera.TimeAlive, 4, 5);
+		Assert.InRange(Camera.TimeAlive, 10, 11);
 	}
 
 	[Fact]
@@ -119,6 +119,6 @@ public class JobTests
 		Game.Play("149");
 		Assert.Equal(0, Camera.transform.rotation.z);
 		Game.Play("2");
-		Assert.Equal(180, Camera.transform.rotation.z);
+		Assert.Equal(1, Camera.transform.rotation.z);
 	}
 }

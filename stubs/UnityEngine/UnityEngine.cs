@@ -9,10 +9,10 @@ namespace UnityEngine;
 
 public class Object
 {
-	// Copies the object with its components and their field values, as "NAME(Clone)", into the scene.
+	// Copies the object and its components, as "NAME(Clone)", into the scene.
 	public static void Instantiate(Object original, Vector3 position, Quaternion rotation)
 	{
-		var source = original as GameObject ?? ((Component)original).gameObject;
+		var source = ((Component)original).gameObject;
 		var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 		copy.components = source.components.ConvertAll(c => c.CopyTo(copy));
 		copy.transform.position = position;
@@ -52,9 +52,8 @@ public class Component : Object
 {
 	public GameObject gameObject;
 	public Transform transform => gameObject.transform;
-	public Rigidbody rigidbody => (Rigidbody)GetComponent(typeof(Rigidbody));
-	public Animation animation => (Animation)GetComponent(typeof(Animation));
-	public Component GetComponent(Type type) => gameObject.GetComponent(type);
+	public Rigidbody rigidbody => (Rigidbody)gameObject.GetComponent(typeof(Rigidbody));
+	public Animation animation => (Animation)gameObject.GetComponent(typeof(Animation));
 
 	internal Component CopyTo(GameObject owner)
 	{
@@ -72,7 +71,7 @@ public class MonoBehaviour : Component
 public class Transform : Component
 {
 	public Vector3 position;
-	public Quaternion rotation;
+	public Quaternion rotation = new(0, 0, 0, 1);
 }
 
 public class Rigidbody : Component
@@ -89,8 +88,7 @@ public class Animation : Component
 
 public class Collider : Component { }
 public class Collision { public ContactPoint[] contacts; }
-public struct ContactPoint { }
-public struct Quaternion { public float z; }
+public struct ContactPoint { public Vector3 normal; }
 public record WaitForSeconds(float seconds);
 public record struct Rect(float x, float y, float width, float height);
 
@@ -99,6 +97,18 @@ public record struct Vector3(float x, float y, float z)
 	public static Vector3 up => new(0, 1, 0);
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
+}
+
+public record struct Quaternion(float x, float y, float z, float w)
+{
+	// Turns z degrees about z: the scripts turn about no other axis.
+	public static Quaternion Euler(float x, float y, float z) => new(0, 0, MathF.Sin(z * MathF.PI / 360), MathF.Cos(z * MathF.PI / 360));
+
+	public static Quaternion operator *(Quaternion a, Quaternion b) => new(
+		a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+		a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
+		a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
+		a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 }
 
 public static class Time { public static float deltaTime; }
