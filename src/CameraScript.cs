@@ -37,9 +37,7 @@ public class CameraScript : MonoBehaviour
 		// Flip is set just above, so this branch always runs once the first wait ends.
 		if(Flip) {
 			yield return new WaitForSeconds(50);
-			Quaternion z = transform.rotation;
-			z = z * Quaternion.Euler(0, 0, 180);
-			transform.rotation = z;
+			transform.rotation = transform.rotation * Quaternion.Euler(0, 0, 180);
 		}
 	}
 	
