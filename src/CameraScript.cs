@@ -22,13 +22,13 @@ public class CameraScript : MonoBehaviour
 
 	public virtual void OnGUI () {
 		if(PlayerDead) {
-			GUI.Label(new Rect((Screen.width / 2) - 77, (Screen.height / 2) - 50, 200, 50), "Time Survived" + " " + TimeAlive + " " + "Seconds");
+			GUI.Label(new Rect((Screen.width / 2) - 77, (Screen.height / 2) - 50, 200, 50), "Time Survived " + TimeAlive + " Seconds");
 			 if(GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 25, 200, 50), "Retry?")) {
 				Application.LoadLevel("Level");
 			}
 		}
 		
-		GUI.Box(new Rect(10, 10, 200, 25), "Time Survived" + " " + TimeAlive);
+		GUI.Box(new Rect(10, 10, 200, 25), "Time Survived " + TimeAlive);
 	}
 	
 	public virtual IEnumerator Level () {
