@@ -11,10 +11,10 @@ public static class Game
 		Engine.Scenes["Level"] = () =>
 		{
 			var player = new GameObject("Player", typeof(Rigidbody), typeof(Animation), typeof(PlayerScript));
-			((PlayerScript)player.GetComponent(typeof(PlayerScript))).Explosion = new GameObject("Explosion").transform;
+			player.GetComponent<PlayerScript>().Explosion = new GameObject("Explosion").transform;
 			var spawner = new GameObject("Spawner", typeof(BlockSpawnScript));
 			spawner.transform.position = new Vector3(10, 0, 0);
-			var spawn = (BlockSpawnScript)spawner.GetComponent(typeof(BlockSpawnScript));
+			var spawn = spawner.GetComponent<BlockSpawnScript>();
 			spawn.B10x1 = Block("B10x1");
 			spawn.B1x5 = Block("B1x5");
 			spawn.B1x1 = Block("B1x1", "Death");
@@ -31,7 +31,7 @@ public static class Game
 	{
 		var player = GameObject.Find("Player");
 		var text = line[(line.IndexOf(' ') + 1)..];
-		var trigger = GameObject.Find(text)?.GetComponent(typeof(Collider));
+		var trigger = GameObject.Find(text)?.GetComponent<Collider>();
 		if (line.StartsWith("click "))
 			GUI.click = text;
 		if (line == "jump")
@@ -61,7 +61,7 @@ public static class Game
 			foreach (var o in Engine.Objects)
 			{
 				var shown = o.name + " " + Show(o.transform.position);
-				if (o.GetComponent(typeof(PlayerScript)) is PlayerScript p)
+				if (o.GetComponent<PlayerScript>() is PlayerScript p)
 					shown += $" force {Show(p.rigidbody.force)} playing {p.animation.playing}";
 				if (o.name == "Main Camera")
 					shown += " rotation z " + o.transform.rotation.z;

@@ -11,14 +11,14 @@ public class PlayerScript : MonoBehaviour
 
 	// Use this for initialization
 	public virtual void Start () {
-		Spawn = (CameraScript)GameObject.Find("Main Camera").GetComponent(typeof(CameraScript));
+		Spawn = GameObject.Find("Main Camera").GetComponent<CameraScript>();
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
 		// The camera is looked up again every frame, and the fall check uses it before the
 		// explosion check below.
-		Spawn = (CameraScript)GameObject.Find("Main Camera").GetComponent(typeof(CameraScript));
+		Spawn = GameObject.Find("Main Camera").GetComponent<CameraScript>();
 		// Falling to y of -10 or lower destroys the player without spawning an explosion.
 		if(transform.position.y <= -10) {
 			Dead = true;

@@ -7,8 +7,8 @@ using static UnityEngine.GameObject;
 public class JobTests
 {
 	static GameObject[] All(string name) => Engine.Objects.Where(o => o.name == name).ToArray();
-	static PlayerScript Player => (PlayerScript)Find("Player").GetComponent(typeof(PlayerScript));
-	static CameraScript Camera => (CameraScript)Find("Main Camera").GetComponent(typeof(CameraScript));
+	static PlayerScript Player => Find("Player").GetComponent<PlayerScript>();
+	static CameraScript Camera => Find("Main Camera").GetComponent<CameraScript>();
 
 	static void Level()
 	{
@@ -37,7 +37,7 @@ public class JobTests
 		Assert.All(All("B1x1(Clone)").Skip(1), b => Assert.InRange(b.transform.position.y, 1, 5));
 		Assert.All(All("SpikePlatform(Clone)").Skip(1), b => Assert.InRange(b.transform.position.y, 2, 3));
 		Game.Play("89.5");
-		Assert.Equal(80, ((BlockSpawnScript)Find("Spawner").GetComponent(typeof(BlockSpawnScript))).SpikeBlock);
+		Assert.Equal(80, Find("Spawner").GetComponent<BlockSpawnScript>().SpikeBlock);
 	}
 
 	[Fact]

@@ -42,8 +42,8 @@ public class GameObject : Object
 			this.components.Add(((Component)Activator.CreateInstance(type)).CopyTo(this));
 	}
 
-	public Transform transform => (Transform)GetComponent(typeof(Transform));
-	public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+	public Transform transform => GetComponent<Transform>();
+	public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 	public bool CompareTag(string tag) => this.tag == tag;
 	public static GameObject Find(string name) => Engine.Objects.Find(o => o.name == name);
 }
@@ -52,8 +52,8 @@ public class Component : Object
 {
 	public GameObject gameObject;
 	public Transform transform => gameObject.transform;
-	public Rigidbody rigidbody => (Rigidbody)gameObject.GetComponent(typeof(Rigidbody));
-	public Animation animation => (Animation)gameObject.GetComponent(typeof(Animation));
+	public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
+	public Animation animation => gameObject.GetComponent<Animation>();
 
 	internal Component CopyTo(GameObject owner)
 	{
